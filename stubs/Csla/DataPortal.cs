@@ -39,16 +39,12 @@ namespace Csla
    MethodInfo method = obj.GetType().GetMethod(methodName,
     BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, types, null);
    TransactionalAttribute transactional = method.GetCustomAttribute<TransactionalAttribute>();
-   if (transactional != null && transactional.TransactionType == TransactionalTypes.TransactionScope)
+   bool inScope = transactional != null && transactional.TransactionType == TransactionalTypes.TransactionScope;
+   using (TransactionScope scope = inScope ? new TransactionScope() : null)
    {
-    using (TransactionScope scope = new TransactionScope())
-    {
-     method.Invoke(obj, BindingFlags.DoNotWrapExceptions, null, args, null);
-     scope.Complete();
-    }
-   }
-   else
     method.Invoke(obj, BindingFlags.DoNotWrapExceptions, null, args, null);
+    scope?.Complete();
+   }
    return obj;
   }
  }

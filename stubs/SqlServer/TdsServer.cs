@@ -287,23 +287,25 @@ namespace SqlServer
   private long WriteResult(SqliteDataReader dr, BinaryWriter w)
   {
    DataTable schema = dr.GetSchemaTable();
-   string[] types = new string[dr.FieldCount];
+   string[] kinds = new string[dr.FieldCount];
+   int[] scales = new int[dr.FieldCount];
    w.Write((byte)0x81);
    w.Write((ushort)dr.FieldCount);
-   for (int i = 0; i < types.Length; i++)
+   for (int i = 0; i < kinds.Length; i++)
    {
-    m_columnTypes.TryGetValue(schema.Rows[i]["BaseTableName"] + "." + schema.Rows[i]["BaseColumnName"], out types[i]);
-    types[i] = types[i] ?? "nvarchar";
+    m_columnTypes.TryGetValue(schema.Rows[i]["BaseTableName"] + "." + schema.Rows[i]["BaseColumnName"], out string type);
+    kinds[i] = Kind(type ?? "nvarchar");
     w.Write(0);
     w.Write((ushort)0x0009);
-    switch (Kind(types[i]))
+    switch (kinds[i])
     {
      case "uniqueidentifier": w.Write(new byte[] { 0x24, 16 }); break;
      case "bit": w.Write(new byte[] { 0x68, 1 }); break;
      case "datetime": w.Write(new byte[] { 0x6F, 8 }); break;
      case "decimal":
-      Match size = Regex.Match(types[i], @"\((\d+),\s*(\d+)\)");
-      w.Write(new byte[] { 0x6A, 17, byte.Parse(size.Groups[1].Value), byte.Parse(size.Groups[2].Value) });
+      Match size = Regex.Match(type, @"\((\d+),\s*(\d+)\)");
+      scales[i] = int.Parse(size.Groups[2].Value);
+      w.Write(new byte[] { 0x6A, 17, byte.Parse(size.Groups[1].Value), (byte)scales[i] });
       break;
      default:
       w.Write(new byte[] { 0xE7, 0xFF, 0xFF });
@@ -317,8 +319,8 @@ namespace SqlServer
    for (; dr.Read(); rows++)
    {
     w.Write((byte)0xD1);
-    for (int i = 0; i < types.Length; i++)
-     WriteValue(dr, i, types[i], w);
+    for (int i = 0; i < kinds.Length; i++)
+     WriteValue(dr, i, kinds[i], scales[i], w);
    }
    return rows;
   }
@@ -332,10 +334,9 @@ namespace SqlServer
    return "nvarchar";
   }
 
-  /// <summary>Writes one row value in its column's type.</summary>
-  private static void WriteValue(SqliteDataReader dr, int i, string type, BinaryWriter w)
+  /// <summary>Writes one row value as its column's kind (and a decimal at its column's scale).</summary>
+  private static void WriteValue(SqliteDataReader dr, int i, string kind, int scale, BinaryWriter w)
   {
-   string kind = Kind(type);
    if (dr.IsDBNull(i))
    {
     if (kind == "nvarchar")
@@ -361,7 +362,6 @@ namespace SqlServer
      break;
     case "decimal":
      decimal value = dr.GetDecimal(i);
-     int scale = int.Parse(Regex.Match(type, @",\s*(\d+)").Groups[1].Value);
      byte[] integer = new BigInteger(Math.Round(Math.Abs(value) * (decimal)Math.Pow(10, scale))).ToByteArray();
      Array.Resize(ref integer, 16);
      w.Write((byte)17);
