@@ -368,7 +368,6 @@ namespace Contratos.Lib
   {
    if (obj is CriteriaNew)
    {
-    CriteriaNew that = ((CriteriaNew)obj);
     return true;
    }
    return false;

@@ -166,7 +166,6 @@ namespace Contratos.Lib
    {
     if (obj is CriteriaGet)
     {
-     CriteriaGet that = ((CriteriaGet)obj);
      return true;
     }
     return false;
