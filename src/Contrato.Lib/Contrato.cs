@@ -360,25 +360,27 @@ namespace Contratos.Lib
   /// </summary>
   [Serializable()]
   protected class CriteriaNew
-  { public CriteriaNew()
-    { } /// <summary>
-  /// Must override equals.
-  /// </summary>
-  public override bool Equals(object obj)
   {
-   if (obj is CriteriaNew)
+   public CriteriaNew()
+   { }
+   /// <summary>
+   /// Must override equals.
+   /// </summary>
+   public override bool Equals(object obj)
    {
-    return true;
+    if (obj is CriteriaNew)
+    {
+     return true;
+    }
+    return false;
    }
-   return false;
-  }
-  /// <summary>
-  /// Must override GetHashCode.
-  /// </summary>
-  public override int GetHashCode()
-  {
-   return "CriteriaNew".GetHashCode();
-  }
+   /// <summary>
+   /// Must override GetHashCode.
+   /// </summary>
+   public override int GetHashCode()
+   {
+    return "CriteriaNew".GetHashCode();
+   }
   }
   
   /// <summary>
@@ -412,7 +414,8 @@ namespace Contratos.Lib
     using (SqlCommand cmd = new SqlCommand("ContratoGet", cn))
     {
      cmd.CommandType = CommandType.StoredProcedure;
-     cmd.Parameters.AddWithValue("@Id", crit.Id.Equals(System.Guid.Empty) ? System.DBNull.Value : (object)crit.Id);cn.Open();
+     cmd.Parameters.AddWithValue("@Id", crit.Id.Equals(System.Guid.Empty) ? System.DBNull.Value : (object)crit.Id);
+     cn.Open();
      ApplicationContext.LocalContext["dpCriteria"] = crit;
      ApplicationContext.LocalContext["dpConnection"] = cn;
      ApplicationContext.LocalContext["dpCommand"] = cmd;
@@ -746,35 +749,37 @@ namespace Contratos.Lib
   /// </summary>
   [Serializable()]
   protected class Criteria
-  { private System.Guid m_id;
-    public System.Guid Id
+  {
+   private System.Guid m_id;
+   public System.Guid Id
+   {
+    get { return m_id; }
+   }
+   public Criteria(System.Guid id)
+   {
+    m_id = id;
+   }
+   /// <summary>
+   /// Must override equals.
+   /// </summary>
+   public override bool Equals(object obj)
+   {
+    if (obj is Criteria)
     {
-     get { return m_id; }
-    } public Criteria(System.Guid id)
-    {
-     m_id = id;
+     Criteria that = (Criteria)obj;
+     if (!m_id.Equals(that.m_id))
+      return false;
+     return true;
     }
-    /// <summary>
-    /// Must override equals.
-    /// </summary>
-    public override bool Equals(object obj)
-    {
-     if (obj is Criteria)
-     {
-      Criteria that = (Criteria)obj;
-      if (!m_id.Equals(that.m_id))
-       return false;
-      return true;
-     }
-     return false;
-    }
-    /// <summary>
-    /// Must override GetHashCode.
-    /// </summary>
-    public override int GetHashCode()
-    {
-     return ("Criteria" + m_id.ToString()).GetHashCode();
-    }
+    return false;
+   }
+   /// <summary>
+   /// Must override GetHashCode.
+   /// </summary>
+   public override int GetHashCode()
+   {
+    return ("Criteria" + m_id.ToString()).GetHashCode();
+   }
   }
   #endregion
   #region Initialize properties
