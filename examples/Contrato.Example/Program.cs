@@ -7,7 +7,7 @@ namespace Contratos.Example
  using Contratos.Lib;
 
  /// <summary>
- /// Runs Contrato.Lib's jobs against the database named "Contrato" in App.config.
+ /// Creates, saves, loads, edits, lists and deletes contracts through Contrato.Lib, against the database named "Contrato" in App.config.
  /// </summary>
  public static class Program
  {

@@ -10,7 +10,7 @@ namespace Contratos.Lib.Tests
  using Xunit;
 
  /// <summary>
- /// The library's jobs through its own calls, against the SQL Server stand-in.
+ /// Contrato.Lib's operations through its own calls, against the SQL Server stand-in.
  /// </summary>
  public class ContratoTests
  {
